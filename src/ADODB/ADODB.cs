@@ -6,6 +6,16 @@ namespace ADODB
 	using System.Reflection;
 
 		/// <summary>
+		/// The base of Connection15; no member of it is called.
+		/// </summary>
+		[TypeIdentifier]
+		[Guid("00000534-0000-0010-8000-00AA006D2EA4")]
+		[ComImport]
+		public interface _ADO
+		{
+		}
+
+		/// <summary>
 		/// Local COM type declarations carrying only ConnectionString; TypeIdentifier lets them
 		/// stand for the ADO interfaces of the same Guid at run time.
 		/// </summary>
@@ -51,5 +61,16 @@ namespace ADODB
 				[param: In, MarshalAs(UnmanagedType.BStr)]
 				set;
 			}
+		}
+
+		/// <summary>
+		/// The coclass interface of the Connection object (CLSID 00000514-0000-0010-8000-00AA006D2EA4),
+		/// which the editors create by that CLSID. It shares the Guid of its default interface, so it
+		/// carries no TypeIdentifier of its own.
+		/// </summary>
+		[Guid("00000550-0000-0010-8000-00AA006D2EA4")]
+		[ComImport]
+		public interface Connection : _Connection
+		{
 		}
 }

@@ -1,6 +1,5 @@
 using AutoMate.Plugins.Database.Binders;
 using AutoMate.Plugins.Database.Binders.Database;
-using AutoMate.Plugins.Database.UI.Editors;
 using AutoMate.Plugins.UI.WPF;
 using AutoMate.Resources.Plugins.Database;
 using System.Windows;

@@ -35,11 +35,11 @@ namespace AutoMate.Plugins.Database.UI.Controls
         
           
 
-            if (Binder.HostTypeConnection == HostTypeConnection.Custom)
+            if (Binder.HostTypeConnection == HostTypeConnection.Database)
             {
                 // A built string only exists after the data-link dialog, so the error is shown on
                 // the button that opens it rather than on a text field.
-                if (Binder.ConnectionSessionType == ConnectionSessionType.Manual)
+                if (Binder.ConnectionSessionType == ConnectionSessionType.Build)
                 {
                     if (string.IsNullOrWhiteSpace(Binder.BuildConnectionString))
                     {
@@ -64,7 +64,7 @@ namespace AutoMate.Plugins.Database.UI.Controls
 
             }
 
-            if (Binder.HostTypeConnection == HostTypeConnection.Predifined)
+            if (Binder.HostTypeConnection == HostTypeConnection.Predefined)
             {
                 if (!parent.Validate(txtPredefinedString, !string.IsNullOrEmpty(txtPredefinedString.Text), R.ErrortxtCustomStringMissing))
                     return false;

@@ -1,0 +1,30 @@
+using System;
+
+namespace AutoMate.Plugins.Database.Binders.Database
+{
+    /// <summary>
+    /// A stored procedure's parameter. DataType and Direction hold the names of the DataType and
+    /// Direction values.
+    /// </summary>
+    public class Parameter : ICloneable
+    {
+        public string Name { get; set; }
+
+        public string DataType { get; set; }
+
+        public string Direction { get; set; }
+
+        public string Size { get; set; }
+
+        public string Numeric { get; set; }
+
+        public string Precision { get; set; }
+
+        public bool Null { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace AutoMate.Plugins.Database
+{
+    /// <summary>
+    /// The Database plug-in, which DatabasePluginPresentation presents.
+    /// </summary>
+    public class DatabasePlugin
+    {
+    }
+}
