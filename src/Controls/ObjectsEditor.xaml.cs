@@ -112,7 +112,7 @@ namespace AutoMate.Plugins.Database.UI.Controls
 
         private void Refresh_Click(object sender, RoutedEventArgs e)
         {
-           
+            lstObjects.Items.Refresh();
         }
 
 

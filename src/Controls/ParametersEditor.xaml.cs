@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using AutoMate.Plugins.Database.Binders;
 using AutoMate.Plugins.Database.Binders.Database;
+using AutoMate.Plugins.Database.UI.Utilities;
 using AutoMate.Plugins.UI;
 using AutoMate.Plugins.UI.WPF;
 using AutoMate.Plugins.UI.WPF.Controls;
@@ -17,6 +18,8 @@ namespace AutoMate.Plugins.Database.UI.Controls
         public ParametersEditor()
         {
             InitializeComponent();
+            cmbDataType.ItemsSource = Enum.GetNames(typeof(DataType));
+            cmbDirection.ItemsSource = Enum.GetNames(typeof(Direction));
         }
 
         /// <summary>

@@ -32,8 +32,10 @@ namespace AutoMate.Plugins.Database.UI.Controls
         /// </summary>
         public bool Validate(ActivityPropertyPane parent)
         {
-        
-          
+            // The kind of connection is read from the binder, so the selected one is moved there
+            // first.
+            Save();
+
 
             if (Binder.HostTypeConnection == HostTypeConnection.Database)
             {
@@ -77,13 +79,25 @@ namespace AutoMate.Plugins.Database.UI.Controls
 
             return true;
         }
+        /// <summary>
+        /// Shows what the XAML does not bind: the selected tab and kind of connection follow the
+        /// order of HostTypeConnection and ConnectionSessionType.
+        /// </summary>
         public void Load()
         {
-
+            sessionTab.SelectedIndex = (int)Binder.HostTypeConnection;
+            cmbConnection.SelectedIndex = (int)Binder.ConnectionSessionType;
+            txtFile.Text = Binder.BuildConnectionFile;
+            cmbSession.Text = Binder.SessionName;
+            txtPredefinedString.Text = Binder.PredefinedString;
         }
         public void Save()
         {
-
+            Binder.HostTypeConnection = (HostTypeConnection)sessionTab.SelectedIndex;
+            Binder.ConnectionSessionType = (ConnectionSessionType)cmbConnection.SelectedIndex;
+            Binder.BuildConnectionFile = txtFile.Text;
+            Binder.SessionName = cmbSession.Text;
+            Binder.PredefinedString = txtPredefinedString.Text;
         }
         /// <summary>
         /// Opens the data-link dialog seeded from the typed string and writes the result back; an
