@@ -6,7 +6,7 @@ using AutoMate.Plugins.Database.UI.Actions;
 using AutoMate.Resources.Plugins.Database;
 using Xunit;
 
-namespace AutoMate.Plugins.Database.UI.Tests
+namespace DatabasePlugin.Tests
 {
     public class BinderTests
     {
