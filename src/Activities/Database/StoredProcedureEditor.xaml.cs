@@ -452,12 +452,13 @@ namespace AutoMate.Plugins.Database.UI.Activities.Database
 
         /// <summary>
         /// Maps a DbType name to DataType by case-insensitive comparison. The names are distinct,
-        /// so at most one branch matches. A name with no branch here, such as "Decimal", assigns
-        /// nothing.
+        /// so at most one branch matches. A name with no branch here, such as "Decimal", gives
+        /// Unknown.
         /// </summary>
         public void SetDataType(string dataType)
         {
             string nameCheck = dataType;
+            DataType = DataType.Unknown;
 
             if (nameCheck.Equals("String", StringComparison.InvariantCultureIgnoreCase))
             {
