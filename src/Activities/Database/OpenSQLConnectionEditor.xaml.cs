@@ -98,30 +98,30 @@ namespace AutoMate.Plugins.Database.UI.Activities.Database
                 if (string.IsNullOrEmpty(connectionString))
                 {
                     connection = (ADODB._Connection)dataLinks.PromptNew();
-                    if (connection != null) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                    if (connection != null) connectionString = connection.ConnectionString;
                     this.txtCustomString.Text = connectionString;
                 }
                 else
                 {
                     // PromptEdit takes a connection object, so one is created here only to carry
                     // the current string.
-                    var connection2 = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-                    connection2.ConnectionString = connectionString;
-                    connection = connection2;
-                    var arg = (object)connection;
+                    var adodbConnection = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+                    adodbConnection.ConnectionString = connectionString;
+                    connection = adodbConnection;
+                    object connectionObject = connection;
                     try
                     {
                         // PromptEdit returns false on cancel, which leaves connectionString
                         // unchanged.
-                        var result = dataLinks.PromptEdit(ref arg);
-                        if (result) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                        var result = dataLinks.PromptEdit(ref connectionObject);
+                        if (result) connectionString = connection.ConnectionString;
                     }
                     catch
                     {
                         // If the existing string cannot be loaded for editing, fall back to a
                         // blank dialog; cancelling that returns null and keeps the old value.
                         connection = (ADODB._Connection)dataLinks.PromptNew();
-                        if (connection != null) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                        if (connection != null) connectionString = connection.ConnectionString;
                     }
                 }
 
@@ -153,23 +153,23 @@ namespace AutoMate.Plugins.Database.UI.Activities.Database
                 if (string.IsNullOrEmpty(connectionString))
                 {
                     connection = (ADODB._Connection)dataLinks.PromptNew();
-                    if (connection != null) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                    if (connection != null) connectionString = connection.ConnectionString;
                 }
                 else
                 {
-                    var connection2 = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-                    connection2.ConnectionString = connectionString;
-                    connection = connection2;
-                    var arg = (object)connection;
+                    var adodbConnection = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+                    adodbConnection.ConnectionString = connectionString;
+                    connection = adodbConnection;
+                    object connectionObject = connection;
                     try
                     {
-                        var result = dataLinks.PromptEdit(ref arg);
-                        if (result) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                        var result = dataLinks.PromptEdit(ref connectionObject);
+                        if (result) connectionString = connection.ConnectionString;
                     }
                     catch
                     {
                         connection = (ADODB._Connection)dataLinks.PromptNew();
-                        if (connection != null) connectionString = ((ADODB.Connection)connection).ConnectionString;
+                        if (connection != null) connectionString = connection.ConnectionString;
                     }
                 }
 

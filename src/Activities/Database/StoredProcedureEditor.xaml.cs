@@ -341,7 +341,7 @@ namespace AutoMate.Plugins.Database.UI.Activities.Database
                 Parameter newParam = new Parameter
                 {
                     Null = parameter.IsNullable,
-                    Name = parameter.ParameterName.ToString(),
+                    Name = parameter.ParameterName,
                     DataType = DataType.ToString(),
                     Direction = BasicDir.ToString(),
                     Size = parameter.Size.ToString(),
